@@ -130,4 +130,55 @@ public class JobTests
         Assert.Equal(0.1f, offset.x, 3);
         Assert.Equal(0.5f, offset.y, 3);
     }
+
+    [Fact]
+    public void PlayerTwosRocketsKillPlayerOneAndTheRoundEndsInWin()
+    {
+        var one = Find("player one");
+        Scene.Run(40, "left");
+        Scene.Run(1, "rightcontrol");
+        Scene.Run(260);
+        Assert.DoesNotContain(one, GameObject.live);
+        AssertAt(-3, 0.812f, 0, Find("death effect(Clone)").transform.position);
+        Assert.NotNull(Find("player two"));
+        Scene.Run(250);
+        Assert.Equal("win", SceneManager.loaded);
+    }
+
+    [Fact]
+    public void OwnRocketsAndOtherTagsKillNobody()
+    {
+        DropAndBurst();
+        Scene.Run(20);
+        Find("player two").transform.position = new Vector3(-2.5f, 0.812f, 0);
+        Scene.Run(5);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Player").Length);
+        Assert.Null(Find("death effect(Clone)"));
+    }
+
+    [Fact]
+    public void ColourBarTurnsACubeYellowAndPulsesAWallItStaysIn()
+    {
+        Scene.Run(1);
+        Assert.Equal(Color.yellow, Find("cube").GetComponent<Renderer>().material.color);
+        var wall = Find("fal wall");
+        wall.transform.position = new Vector3(10, 0, 0.5f);
+        Scene.Run(10);
+        var material = wall.GetComponent<Renderer>().material;
+        Assert.Equal(Color.red, material.colors["_SpecColor"]);
+        Assert.Equal(0.8f, material.color.r, 3);
+        Assert.Equal(0.2f, material.color.g, 3);
+    }
+
+    [Fact]
+    public void SmallColourBarPulsesACubeItStaysIn()
+    {
+        var material = Find("small cube").GetComponent<Renderer>().material;
+        Scene.Run(2);
+        Assert.Equal(Color.blue, material.colors["_SpecColor"]);
+        var first = material.color;
+        Scene.Run(10);
+        Assert.NotEqual(first, material.color);
+        Assert.Equal(1, material.color.r + material.color.g, 3);
+    }
 }

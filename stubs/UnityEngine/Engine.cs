@@ -142,22 +142,43 @@ namespace UnityEngine
     // The frame loop of the Unity player.
     public static class Host
     {
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
         // Empties the scene, as before a scene is built.
         public static void Reset()
         {
             GameObject.live.Clear();
+            touching.Clear();
             Time.time = 0;
             Input.Hold(new string[0]);
             SceneManagement.SceneManager.loaded = null;
         }
 
-        // One frame with these keys held: Start before an object's first Update, Update on each
-        // object that was in the scene when the frame began, then the destroyed objects leave.
+        // One frame with these keys held, on the objects in the scene when it begins: bodies move
+        // by their velocity; colliders, boxes 1 unit a side, send OnTriggerEnter to both objects
+        // on the frame they start to overlap and OnTriggerStay on each frame after; Start before
+        // an object's first Update, Update; then the destroyed objects leave.
         public static void Step(float deltaTime, params string[] keys)
         {
             Time.deltaTime = deltaTime;
             Input.Hold(keys);
             var objects = GameObject.live.ToArray();
+            foreach (var body in objects.Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null))
+                body.position += body.velocity * deltaTime;
+            var colliders = objects.Select(o => o.GetComponent<Collider>()).Where(c => c != null).ToArray();
+            var overlapping = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < colliders.Length; i++)
+                for (int j = i + 1; j < colliders.Length; j++)
+                {
+                    Collider a = colliders[i], b = colliders[j];
+                    var d = a.transform.position - b.transform.position;
+                    if (Math.Abs(d.x) >= 1 || Math.Abs(d.y) >= 1 || Math.Abs(d.z) >= 1) continue;
+                    string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
+                    overlapping.Add((a, b));
+                    a.gameObject.Send(message, b);
+                    b.gameObject.Send(message, a);
+                }
+            touching = overlapping;
             foreach (var o in objects)
             {
                 if (!o.started) { o.started = true; o.Send("Start"); }
