@@ -1,6 +1,7 @@
-// The host's part: builds the scene of shared/JOBS.md in code, as the scene file would, and steps
-// it at 50 frames a second, a line of standard input a step: FRAMES [KEY ...] holds those keys for
-// that many frames. After each line it prints what the scene shows.
+// The host's part: builds the scene of shared/JOBS.md in code, as the scene file would, plays the
+// WAV file given as an argument, if any, and steps the scene at 50 frames a second, a line of
+// standard input a step: FRAMES [KEY ...] holds those keys for that many frames. After each line
+// it prints what the scene shows.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -9,6 +10,7 @@ public static class Scene
     public static void Main(string[] args)
     {
         Build();
+        if (args.Length > 0) Play(File.ReadAllBytes(args[0]));
         for (string line; (line = Console.ReadLine()) != null;)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -28,6 +30,29 @@ public static class Scene
     public static void Run(int frames, params string[] keys)
     {
         for (int i = 0; i < frames; i++) Host.Step(0.02f, keys);
+    }
+
+    // A WAV file of 16-bit PCM, mono or stereo.
+    static void Play(byte[] wav)
+    {
+        int channels = 1, rate = 44100;
+        for (int at = 12; at + 8 <= wav.Length; at += 8 + BitConverter.ToInt32(wav, at + 4))
+        {
+            string chunk = System.Text.Encoding.ASCII.GetString(wav, at, 4);
+            if (chunk == "fmt ")
+            {
+                channels = BitConverter.ToInt16(wav, at + 10);
+                rate = BitConverter.ToInt32(wav, at + 12);
+            }
+            if (chunk != "data") continue;
+            var samples = new float[channels][];
+            for (int c = 0; c < channels; c++)
+            {
+                samples[c] = new float[BitConverter.ToInt32(wav, at + 4) / 2 / channels];
+                for (int i = 0; i < samples[c].Length; i++) samples[c][i] = BitConverter.ToInt16(wav, at + 8 + 2 * (i * channels + c)) / 32768f;
+            }
+            AudioListener.Play(samples, rate);
+        }
     }
 
     public static void Build()

@@ -2,9 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-// Each test builds the example's scene and steps it at 50 frames a second.
+// Each test builds the example's scene and steps it at 50 frames a second; xunit runs the tests of
+// one class one at a time.
 public class JobTests
 {
     public JobTests() => Scene.Build();
@@ -19,36 +18,25 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("player one", "w", "a")]
-    [InlineData("player two", "up", "left")]
-    public void PlayersMoveAndFaceTheirTravel(string name, string up, string left)
+    [InlineData("player one", "w", "s", "d", "a")]
+    [InlineData("player two", "up", "down", "right", "left")]
+    public void PlayersMoveOneWayAFrameInPriorityUpDownRightLeftFacingIt(string name, string up, string down, string right, string left)
     {
         var player = Find(name).transform;
         float x = player.position.x;
         player.position = new Vector3(x, 3, 0);
-        Scene.Run(25, up);
+        Scene.Run(25, up, down, right, left);
         AssertAt(x, 0.812f, 2.5f, player.position);
         AssertAt(0, 0, 1, player.forward);
-        Scene.Run(10, left);
-        AssertAt(x - 1, 0.812f, 2.5f, player.position);
-        AssertAt(-1, 0, 0, player.forward);
-    }
-
-    [Theory]
-    [InlineData("player one", "w", "s", "d", "a")]
-    [InlineData("player two", "up", "down", "right", "left")]
-    public void MovesGoOneDirectionAFrameInPriorityUpDownRightLeft(string name, string up, string down, string right, string left)
-    {
-        var player = Find(name).transform;
-        float x = player.position.x;
-        Scene.Run(1, up, down, right, left);
-        AssertAt(x, 0.812f, 0.1f, player.position);
         Scene.Run(1, down, right, left);
-        AssertAt(x, 0.812f, 0, player.position);
+        AssertAt(x, 0.812f, 2.4f, player.position);
         AssertAt(0, 0, -1, player.forward);
         Scene.Run(1, right, left);
-        AssertAt(x + 0.1f, 0.812f, 0, player.position);
+        AssertAt(x + 0.1f, 0.812f, 2.4f, player.position);
         AssertAt(1, 0, 0, player.forward);
+        Scene.Run(1, left);
+        AssertAt(x, 0.812f, 2.4f, player.position);
+        AssertAt(-1, 0, 0, player.forward);
     }
 
     [Theory]
@@ -180,5 +168,23 @@ public class JobTests
         Scene.Run(10);
         Assert.NotEqual(first, material.color);
         Assert.Equal(1, material.color.r + material.color.g, 3);
+    }
+
+    [Fact]
+    public void MusicTurnsTheBrickAndMovesTheBarsAndSilenceLeavesThemStill()
+    {
+        var brick = Find("brick").transform;
+        Scene.Run(5);
+        Assert.Equal(Quaternion.identity, brick.rotation);
+        Assert.Equal(0, Find("colour bar").transform.position.z);
+        AudioListener.Play(new[] { Enumerable.Range(0, 5000).Select(i => -i / 5000f).ToArray() }, 3200);
+        Scene.Run(5);
+        var turned = brick.rotation;
+        var sound = AudioListener.GetOutputData(64, 0);
+        Scene.Run(1);
+        Assert.Equal(turned * Quaternion.Euler(new Vector3(sound[10] * 20, sound[20] * 20, sound[30] * 20)), brick.rotation);
+        Assert.Equal(-sound[10] * 10, Find("colour bar").transform.position.z);
+        Assert.Equal(-sound[10] * 10, Find("small colour bar").transform.position.z);
+        Assert.True(sound[10] < 0);
     }
 }

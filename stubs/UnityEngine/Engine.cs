@@ -136,7 +136,30 @@ namespace UnityEngine
 
     public static class AudioListener
     {
-        public static float[] GetOutputData(int numSamples, int channel) => new float[numSamples];
+        static float[][] playing = new float[0][];
+        static int rate;
+        static float start;
+
+        // The host plays these channels of samples from Time.time on.
+        public static void Play(float[][] channels, int sampleRate)
+        {
+            playing = channels;
+            rate = sampleRate;
+            start = Time.time;
+        }
+
+        // The last numSamples samples of the channel played by Time.time; zeros where nothing plays.
+        public static float[] GetOutputData(int numSamples, int channel)
+        {
+            var data = new float[numSamples];
+            int end = (int)((Time.time - start) * rate);
+            for (int i = 0; i < numSamples && channel < playing.Length; i++)
+            {
+                int at = end - numSamples + i;
+                if (at >= 0 && at < playing[channel].Length) data[i] = playing[channel][at];
+            }
+            return data;
+        }
     }
 
     // The frame loop of the Unity player.
@@ -151,6 +174,7 @@ namespace UnityEngine
             touching.Clear();
             Time.time = 0;
             Input.Hold(new string[0]);
+            AudioListener.Play(new float[0][], 0);
             SceneManagement.SceneManager.loaded = null;
         }
 
