@@ -53,7 +53,7 @@ public class JobTests
         Assert.Equal(2, GameObject.live.Count(o => o.GetComponent<bombscript>() != null));
     }
 
-    static GameObject DropAndBurst()
+    static void DropAndBurst()
     {
         Scene.Run(1, "e");
         var bomb = GameObject.live.Single(o => o.GetComponent<bombscript>() != null);
@@ -61,13 +61,12 @@ public class JobTests
         Assert.Contains(bomb, GameObject.live);
         Scene.Run(2);
         Assert.DoesNotContain(bomb, GameObject.live);
-        return bomb;
     }
 
     [Fact]
     public void BombBurstsIntoFourRocketsAndItsEffects()
     {
-        var bomb = DropAndBurst();
+        DropAndBurst();
         var directions = GameObject.live.Where(o => o.name == "rocket(Clone)").Select(o => o.GetComponent<Rigidbody>().velocity).Select(v => (v.x, v.y, v.z)).ToList();
         Assert.Equal(4, directions.Count);
         foreach (var direction in new[] { (0f, 0f, 10f), (0f, 0f, -10f), (10f, 0f, 0f), (-10f, 0f, 0f) }) Assert.Contains(direction, directions);
