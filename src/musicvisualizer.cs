@@ -5,9 +5,9 @@ public class musicvisualizer : MonoBehaviour
 
 {
     public Transform brick;
-    public int lineX = 100;
-    public int lineY = 100;
-    public int lineZ = 100;
+    public int lineX = 10;
+    public int lineY = 10;
+    public int lineZ = 10;
     public int xScale = 20;
     public int yScale = 20;
     public int zScale = 20;

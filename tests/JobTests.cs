@@ -185,5 +185,9 @@ public class JobTests
         Assert.Equal(-sound[10] * 10, Find("colour bar").transform.position.z);
         Assert.Equal(-sound[10] * 10, Find("small colour bar").transform.position.z);
         Assert.True(sound[10] < 0);
+        var fresh = new GameObject("fresh brick").AddComponent<musicvisualizer>();
+        fresh.brick = fresh.transform;
+        Scene.Run(1);
+        Assert.NotEqual(Quaternion.identity, fresh.brick.rotation);
     }
 }
