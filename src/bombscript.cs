@@ -41,22 +41,22 @@ public class bombscript : MonoBehaviour
         // Four projectiles at speed: forward, back, right, left along the bomb's own axes. The
         // players spawn bombs with identity rotation, so these are world +z, -z, +x and -x. Each
         // starts 0.1 units off centre.
-        rocketClone = (Rigidbody)Instantiate(rocket, transform.position, transform.rotation);
+        rocketClone = Instantiate(rocket, transform.position, transform.rotation);
         rocketClone.position = new Vector3(rocketClone.position.x + 0.1f, rocketClone.position.y, rocketClone.position.z);
         rocketClone.velocity = transform.forward * speed;
 
         Rigidbody rocket3Clone;
-        rocket3Clone = (Rigidbody)Instantiate(rocket, transform.position, transform.rotation);
+        rocket3Clone = Instantiate(rocket, transform.position, transform.rotation);
         rocket3Clone.position = new Vector3(rocket3Clone.position.x - 0.1f, rocket3Clone.position.y, rocket3Clone.position.z);
         rocket3Clone.velocity = transform.forward * -speed;
 
         Rigidbody rocket4Clone;
-        rocket4Clone = (Rigidbody)Instantiate(rocket, transform.position, transform.rotation);
+        rocket4Clone = Instantiate(rocket, transform.position, transform.rotation);
         rocket4Clone.position = new Vector3(rocket4Clone.position.x, rocket4Clone.position.y + 0.1f, rocket4Clone.position.z);
         rocket4Clone.velocity = transform.right * speed;
 
         Rigidbody rocket2Clone;
-        rocket2Clone = (Rigidbody)Instantiate(rocket, transform.position, transform.rotation);
+        rocket2Clone = Instantiate(rocket, transform.position, transform.rotation);
         rocket2Clone.position = new Vector3(rocket2Clone.position.x, rocket2Clone.position.y - 0.1f, rocket2Clone.position.z);
         rocket2Clone.velocity = transform.right * -speed;
 

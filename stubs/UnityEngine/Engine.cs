@@ -12,9 +12,9 @@ namespace UnityEngine
         // Clones the original's GameObject with its tag and components (field values copied, a
         // Renderer with its own Material) into the scene, and returns the clone, or the clone's
         // component of the original's type when a component was passed.
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var source = original as GameObject ?? ((Component)original).gameObject;
+            var source = original as GameObject ?? (original as Component).gameObject;
             var clone = new GameObject(source.name + "(Clone)") { tag = source.tag };
             foreach (var component in source.components.Skip(1))
             {
@@ -25,7 +25,7 @@ namespace UnityEngine
             }
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            return original is Component part ? clone.components[source.components.IndexOf(part)] : clone;
+            return (T)(Object)(original is Component part ? clone.components[source.components.IndexOf(part)] : clone);
         }
 
         // The object leaves the scene at the end of the frame.
