@@ -48,10 +48,9 @@ public float turnSpeed = 15f;
 
 if (Input.GetKeyDown(KeyCode.RightControl))
 {   
-    Vector3 v3Pos = transform.position;
     // Bombs snap to the nearest whole unit on x and z at height 1, e.g. (2.6, 0.812, -1.4) becomes
     // (3, 1, -1).
-    Vector3 result = new Vector3 (Mathf.Round(v3Pos.x), 1, Mathf.Round(transform.position.z));
+    Vector3 result = new Vector3 (Mathf.Round(transform.position.x), 1, Mathf.Round(transform.position.z));
     Instantiate(bomb, result, Quaternion.identity);
     
 }
