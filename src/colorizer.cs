@@ -20,9 +20,9 @@ public float duration = 1.0F;
     // Update is called once per frame
     void Update()
     {
-float[] spectrum = AudioListener.GetOutputData(64,0);
-// Depth follows the absolute spectrum sample, e.g. -0.3 × 10 gives z = 3; kezdo must be 0 to 63.
-transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Abs(spectrum[kezdo]*szorzo));
+float[] samples = AudioListener.GetOutputData(64,0);
+// Depth follows the absolute output sample, e.g. -0.3 × 10 gives z = 3; kezdo must be 0 to 63.
+transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Abs(samples[kezdo]*szorzo));
     }
 
      void OnTriggerEnter(Collider other) { 

@@ -22,9 +22,9 @@ public class musicvisualizer : MonoBehaviour
     void Update()
     {
         // This returns 64 samples from channel 0, so each line index must be 0 to 63.
-        float[] spectrum = AudioListener.GetOutputData(64,0);
+        float[] samples = AudioListener.GetOutputData(64,0);
         
        // Degrees per frame are sample times scale, e.g. 0.5 × 20 = 10.
-       brick.transform.Rotate(spectrum[lineX]*xScale, spectrum[lineY]*yScale, spectrum[lineZ]*zScale);
+       brick.transform.Rotate(samples[lineX]*xScale, samples[lineY]*yScale, samples[lineZ]*zScale);
     }
 }
